@@ -13,6 +13,12 @@ namespace ManilaBirthday
 {
 	#region Classes
 
+	public enum SortDirection { None }
+
+	public delegate string LanguageReadDelegate(string key, string word);
+
+	public delegate void ItemOnClickDelegate(object sender);
+
 	#region birthdayContact
 
 	public class birthdayContact
@@ -391,7 +397,7 @@ namespace ManilaBirthday
 				BirthdayPanelItem item = new BirthdayPanelItem(cnt);
 				_items.Add(item);
 				item.YIndex=_lastItem++;
-				item.OnClick+=new ManilaPanelItem.OnClickEventHandler(Item_OnClick);
+				item.OnClick+=new ManilaPanelNewItem.OnClickEventHandler(Item_OnClick);
 
 				namePattern=cfg.Settings["NamePattern"].Value;
 				namePattern=namePattern.Replace("%fn", cnt.FirstName);
@@ -558,7 +564,7 @@ namespace ManilaBirthday
 	#endregion
 
 	#region BirthdayPanelItem
-	public class BirthdayPanelItem : ManilaPanelItem
+	public class BirthdayPanelItem : ManilaPanelNewItem
 	{
 		birthdayContact _birthdayContact;
 
@@ -595,6 +601,42 @@ namespace ManilaBirthday
 		{
 			set { _isShown=value; }
 			get { return _isShown; }
+		}
+	}
+	#endregion
+
+	#region CategoryPanelCheckBoxItem
+
+	public class CategoryPanelCheckBoxItem : ManilaPanelCheckBoxItem
+	{
+		string _category;
+
+		public CategoryPanelCheckBoxItem(string Category)
+		{
+			_category=Category;
+		}
+
+		public string Category
+		{
+			get { return _category; }
+		}
+	}
+	#endregion
+
+	#region LanguagePanelCheckBoxItem
+
+	public class LanguagePanelCheckBoxItem : ManilaPanelCheckBoxItem
+	{
+		string _language;
+
+		public LanguagePanelCheckBoxItem(string Language)
+		{
+			_language=Language;
+		}
+
+		public string Language
+		{
+			get { return _language; }
 		}
 	}
 	#endregion

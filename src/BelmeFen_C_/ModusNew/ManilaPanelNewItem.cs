@@ -26,6 +26,7 @@ namespace ManilaBirthday
         private Rectangle _bounds = Rectangle.Empty;
         private bool _selected = false;
         private KListControl _parent;
+        private int _yIndex;
 
 
         private int _h = 75;
@@ -249,6 +250,12 @@ namespace ManilaBirthday
             {
                 _parent = value;
             }
+        }
+
+        public int YIndex
+        {
+            get { return _yIndex; }
+            set { _yIndex = value; }
         }
 
         public Rectangle Bounds

@@ -5,7 +5,7 @@ using System.Globalization;
 using System.Windows.Forms;
 using Microsoft.WindowsMobile.PocketOutlook;
 using MichyPrima.ManilaDotNetSDK;
-using VAkos;
+using RenmeTro;
 using System.Xml;
 using System.IO;
 using System.Reflection;
@@ -98,7 +98,7 @@ namespace ManilaBirthday
 
             #region Install Pfad
 
-            installPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\";
+            installPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + Path.DirectorySeparatorChar;
 
             ver = new XmlDocument();
             ver.Load(installPath + "ManilaBirthday_2.xml");
@@ -583,7 +583,7 @@ namespace ManilaBirthday
                                 if (!((bc.BirthdayContact.FirstName + " " + bc.BirthdayContact.LastName).ToLower().Contains(birthdaySearch.Text.ToLower())))
                                     break;
 
-                                birthdayKListControl.AddItem(bc);
+                                birthdayKListControl.AddItem((KListControl.IKListItem)bc);
                                 bc.IsShown = true;
                                 break;
                             }
@@ -603,7 +603,7 @@ namespace ManilaBirthday
                             if (birthdayKListControl.htSearchCategories.Contains(s.Trim()))
                             {
 
-                                birthdayKListControl.AddItem(bc);
+                                birthdayKListControl.AddItem((KListControl.IKListItem)bc);
                                 bc.IsShown = true;
                                 break;
                             }
@@ -619,7 +619,7 @@ namespace ManilaBirthday
                         bc.IsShown = false;
                         if ((bc.BirthdayContact.FirstName + " " + bc.BirthdayContact.LastName).ToLower().Contains(birthdaySearch.Text.ToLower()))
                         {
-                            birthdayKListControl.AddItem(bc);
+                            birthdayKListControl.AddItem((KListControl.IKListItem)bc);
                             bc.IsShown = true;
                         }
                     }
@@ -628,7 +628,7 @@ namespace ManilaBirthday
                 {
                     foreach (BirthdayPanelCheckBoxItem bc in birthdayKListControl.Items)
                     {
-                        birthdayKListControl.AddItem(bc);
+                        birthdayKListControl.AddItem((KListControl.IKListItem)bc);
                         bc.IsShown = true;
                     }
                 }
@@ -1483,7 +1483,7 @@ namespace ManilaBirthday
 			#region Filter An / Aus
             ManilaPanelCheckBoxItem aCheckBoxItem = new ManilaPanelCheckBoxItem();
             
-			birthdayKListControl.AddItem(aCheckBoxItem);
+			birthdayKListControl.AddItem((KListControl.IKListItem)aCheckBoxItem);
             
             aCheckBoxItem.MainText = LanguageRead("CategorySearchAktive","category search active");
             aCheckBoxItem.SecondaryText = "";
