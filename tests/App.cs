@@ -38,6 +38,7 @@ namespace ManilaBirthday.Tests
 			timer.Tick+=delegate { Answer(); };
 			timer.Start();
 			Form=new frmManilaBirthday();
+			Form.Show();
 		}
 
 		public static string Beside(string name)
