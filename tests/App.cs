@@ -25,7 +25,7 @@ namespace ManilaBirthday.Tests
 		readonly Timer timer = new Timer();
 		readonly List<Form> handled = new List<Form>();
 
-		public App(Action<App> prepare = null)
+		public App(Action<App> prepare = null, bool show = true)
 		{
 			foreach ( string file in Directory.GetFiles(Path.Combine(Dir, "fresh")) )
 				File.Copy(file, Path.Combine(Dir, Path.GetFileName(file)), true);
@@ -38,7 +38,8 @@ namespace ManilaBirthday.Tests
 			timer.Tick+=delegate { Answer(); };
 			timer.Start();
 			Form=new frmManilaBirthday();
-			Form.Show();
+			if ( show )
+				Form.Show();
 		}
 
 		public static string Beside(string name)
