@@ -225,7 +225,7 @@ namespace MichyPrima.ManilaDotNetSDK
 			if ( _checked )
 				g.FillRectangle(Brushes.Green, Rectangle.Inflate(box, -3, -3));
 			if ( image!=null )
-				g.DrawImage(image, b.Right - image.Width - 4, b.Y + (b.Height - image.Height) / 2);
+				g.DrawImage(image, new Rectangle(b.Right - image.Width - 4, b.Y + (b.Height - image.Height) / 2, image.Width, image.Height));
 			DrawTexts(g, b, size * 2, Color.Black);
 		}
 
