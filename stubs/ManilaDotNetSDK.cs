@@ -174,18 +174,9 @@ namespace MichyPrima.ManilaDotNetSDK
 		}
 	}
 
-	// A check box with two lines of text and an optional picture. A click raises OnClick only;
-	// a change of Checked raises StatusChanged.
-	public class ManilaPanelCheckBoxItem : KListItemBase
+	// An item with a main and a secondary line of text.
+	public abstract class KListTextItem : KListItemBase
 	{
-		public delegate void OnClickEventHandler(object sender);
-		public delegate void StatusChangedEventHandler(object sender, bool Checked);
-		public event OnClickEventHandler OnClick;
-		public event StatusChangedEventHandler StatusChanged;
-
-		bool _checked;
-		Image image;
-
 		public string MainText
 		{
 			get { return text; }
@@ -197,6 +188,19 @@ namespace MichyPrima.ManilaDotNetSDK
 			get { return secondaryText; }
 			set { Set(ref secondaryText, value); }
 		}
+	}
+
+	// A check box with two lines of text and an optional picture. A click raises OnClick only;
+	// a change of Checked raises StatusChanged.
+	public class ManilaPanelCheckBoxItem : KListTextItem
+	{
+		public delegate void OnClickEventHandler(object sender);
+		public delegate void StatusChangedEventHandler(object sender, bool Checked);
+		public event OnClickEventHandler OnClick;
+		public event StatusChangedEventHandler StatusChanged;
+
+		bool _checked;
+		Image image;
 
 		public Image Image
 		{
@@ -243,7 +247,7 @@ namespace MichyPrima.ManilaDotNetSDK
 
 	// Two lines of text and an on/off switch at the right: a click on the switch flips it and
 	// raises StatusChanged, a click elsewhere raises OnClick.
-	public class ManilaPanelOnOffItem : KListItemBase
+	public class ManilaPanelOnOffItem : KListTextItem
 	{
 		public enum Status { Off, On }
 		public delegate void OnClickEventHandler(object Sender);
@@ -253,18 +257,6 @@ namespace MichyPrima.ManilaDotNetSDK
 
 		Status status;
 		bool enabled = true;
-
-		public string MainText
-		{
-			get { return text; }
-			set { Set(ref text, value); }
-		}
-
-		public string SecondaryText
-		{
-			get { return secondaryText; }
-			set { Set(ref secondaryText, value); }
-		}
 
 		public Status CurrentStatus
 		{
@@ -307,7 +299,7 @@ namespace MichyPrima.ManilaDotNetSDK
 
 	// Two lines of text and a button at the right, ButtonWidthFactor percent of the width wide;
 	// a click on the button raises OnClick.
-	public class ManilaPanelExtButtonItem : KListItemBase
+	public class ManilaPanelExtButtonItem : KListTextItem
 	{
 		public delegate void OnClickEventHandler(object sender);
 		public event OnClickEventHandler OnClick;
@@ -315,18 +307,6 @@ namespace MichyPrima.ManilaDotNetSDK
 		string buttonText = "";
 		int buttonWidthFactor = 30;
 		bool showSeperator = true;
-
-		public string MainText
-		{
-			get { return text; }
-			set { Set(ref text, value); }
-		}
-
-		public string SecondaryText
-		{
-			get { return secondaryText; }
-			set { Set(ref secondaryText, value); }
-		}
 
 		public string ButtonText
 		{
