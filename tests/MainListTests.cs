@@ -46,7 +46,7 @@ namespace ManilaBirthday.Tests
 		{
 			using ( App app = new App(a => {
 				XDocument store = a.StoreXml;
-				store.Root.Element("Contacts").Elements().Single(c => (string)c.Attribute("FirstName")=="Laura").SetAttributeValue("Birthday", new DateTime(1995, Today.Month, Today.Day).ToString("yyyy-MM-dd"));
+				store.Root.Element("Contacts").Elements().Single(c => (string)c.Attribute("FirstName")=="Laura").SetAttributeValue("Birthday", new DateTime(1996, Today.Month, Today.Day).ToString("yyyy-MM-dd"));
 				store.Save(a.Store);
 			}) ) {
 				Assert.Equal("Manila Birthday v3.09", app.Header);
