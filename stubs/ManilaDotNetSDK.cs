@@ -41,10 +41,15 @@ namespace MichyPrima.ManilaDotNetSDK
 		public void AddItem(IKListItem item)
 		{
 			item.Parent=this;
-			int top = items.Count==0 ? 0 : ((IKListItem)items[items.Count - 1]).Bounds.Bottom;
-			item.Bounds=new Rectangle(0, top, Width, item.Height);
+			item.Bounds=new Rectangle(0, Bottom, Width, item.Height);
 			items.Add(item);
 			Invalidate();
+		}
+
+		// The bottom of the last item: where the next one goes, and how far the list scrolls.
+		int Bottom
+		{
+			get { return items.Count==0 ? 0 : ((IKListItem)items[items.Count - 1]).Bounds.Bottom; }
 		}
 
 		public void Clear()
@@ -102,9 +107,8 @@ namespace MichyPrima.ManilaDotNetSDK
 				return;
 			if ( pressed!=null )
 				pressed.OnMouseMove(e.X, e.Y + offset - pressed.Bounds.Y);
-			if ( scroll && items.Count > 0 ) {
-				int bottom = ((IKListItem)items[items.Count - 1]).Bounds.Bottom;
-				offset=Math.Max(0, Math.Min(downOffset - (e.Y - down.Y), bottom - Height));
+			if ( scroll ) {
+				offset=Math.Max(0, Math.Min(downOffset - (e.Y - down.Y), Bottom - Height));
 				Invalidate();
 			}
 		}
