@@ -373,6 +373,8 @@ namespace ManilaBirthday
 			Bitmap _dbmp = new Bitmap(width, height);
 			Graphics grDest = Graphics.FromImage(_dbmp);
 			grDest.DrawImage(_sbmp, new Rectangle(0, 0, _dbmp.Width, _dbmp.Height), new Rectangle(0, 0, _sbmp.Width, _sbmp.Height), GraphicsUnit.Pixel);
+			grDest.Dispose();
+			_sbmp.Dispose();
 
 			return _dbmp;
 		}

@@ -151,8 +151,9 @@ namespace MichyPrima.ManilaDotNetSDK
 		// Main text above the secondary one, from x = left.
 		protected void DrawTexts(Graphics g, Rectangle b, int left, Color color)
 		{
-			g.DrawString(text, MainFont, new SolidBrush(color), b.X + left, b.Y + b.Height / 7);
-			g.DrawString(secondaryText, SecondaryFont, new SolidBrush(Color.Gray), b.X + left, b.Y + b.Height * 4 / 7);
+			using ( SolidBrush brush = new SolidBrush(color) )
+				g.DrawString(text, MainFont, brush, b.X + left, b.Y + b.Height / 7);
+			g.DrawString(secondaryText, SecondaryFont, Brushes.Gray, b.X + left, b.Y + b.Height * 4 / 7);
 			g.DrawLine(Pens.LightGray, b.X, b.Bottom - 1, b.Right, b.Bottom - 1);
 		}
 
@@ -392,9 +393,11 @@ namespace MichyPrima.ManilaDotNetSDK
 		public override void Render(Graphics g, Rectangle b)
 		{
 			g.FillRectangle(Brushes.SteelBlue, b);
-			g.DrawString(text, MainFont, new SolidBrush(foreColor), b.X + 6, b.Y + 4);
+			using ( SolidBrush brush = new SolidBrush(foreColor) )
+				g.DrawString(text, MainFont, brush, b.X + 6, b.Y + 4);
 			SizeF right = g.MeasureString(secondaryText, MainFont);
-			g.DrawString(secondaryText, MainFont, new SolidBrush(rightTextColor), b.Right - right.Width - 6, b.Y + 4);
+			using ( SolidBrush brush = new SolidBrush(rightTextColor) )
+				g.DrawString(secondaryText, MainFont, brush, b.Right - right.Width - 6, b.Y + 4);
 		}
 	}
 

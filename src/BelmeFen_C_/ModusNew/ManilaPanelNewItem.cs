@@ -139,7 +139,7 @@ namespace ManilaBirthday
         public int ImageSizeratio
         {
             get { return _imageSizeRatio; }
-            set { _imageSizeRatio = value; }
+            set { _imageSizeRatio = value; _picturesize = (_h * _imageSizeRatio) / 100; }
         }
 
         public bool ImageTranzparenz
@@ -301,7 +301,7 @@ namespace ManilaBirthday
             Graphics og = Graphics.FromImage(bm);
             og.DrawImage(image, new Rectangle(0, 0, bm.Width, bm.Height),
                 new Rectangle(0, 0, image.Width, image.Height), GraphicsUnit.Pixel);
-            
+            og.Dispose();
             return bm;
         }
 
@@ -309,7 +309,7 @@ namespace ManilaBirthday
         {
             if (_selected)
             {
-                g.FillRectangle(new SolidBrush(_selectedColor), bounds);
+                using (SolidBrush selectedBrush = new SolidBrush(_selectedColor)) g.FillRectangle(selectedBrush, bounds);
             }
 
             X = _txtOffsetX;
@@ -317,28 +317,26 @@ namespace ManilaBirthday
             if (_secondarytext != "")
             {
                 Y = bounds.Y + bounds.Height / 7;
-                g.DrawString(_maintext, _mainfont, new SolidBrush(Color.Black), X, Y + 1F);
+                g.DrawString(_maintext, _mainfont, Brushes.Black, X, Y + 1F);
 
                 Y = bounds.Y + bounds.Height / 7 * 4;
-                g.DrawString(_secondarytext, _secondaryfont, new SolidBrush(Color.Black), X, Y + 1F);
+                g.DrawString(_secondarytext, _secondaryfont, Brushes.Black, X, Y + 1F);
             }
             else
             {
                 Y = bounds.Y + ((bounds.Height - g.MeasureString(_maintext, _mainfont).Height) / 2F);
-                g.DrawString(_maintext, _mainfont, new SolidBrush(Color.Black), X, Y + 1F);
+                g.DrawString(_maintext, _mainfont, Brushes.Black, X, Y + 1F);
             }
 
             if (_showSeparator)
             {
-                g.DrawLine(new Pen(_separatorColor), bounds.X, bounds.Y, bounds.Width, bounds.Y);
+                using (Pen separatorPen = new Pen(_separatorColor)) g.DrawLine(separatorPen, bounds.X, bounds.Y, bounds.Width, bounds.Y);
             }
 
             if (Image != null)
             {
                 Bitmap bm = ScalePicture(Image);
 
-                Graphics c = Graphics.FromImage(Image);
-                
                 ImageAttributes imga = new ImageAttributes();
                 if (_imageTranzparenz)
                 {
@@ -351,8 +349,10 @@ namespace ManilaBirthday
 
                 if (_imageFrame)
                 {
-                    g.DrawRectangle(new Pen(_imageFrameColor), dest);
+                    using (Pen framePen = new Pen(_imageFrameColor)) g.DrawRectangle(framePen, dest);
                 }
+                imga.Dispose();
+                bm.Dispose();
             }
         }
     }

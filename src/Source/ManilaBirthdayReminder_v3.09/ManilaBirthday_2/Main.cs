@@ -58,6 +58,8 @@ namespace ManilaBirthday
         ArrayList cbName = new ArrayList();
         private string subjectCheckBox = "";
         private string nameCheckBox = "";
+        private string subjectCheckBoxOnOpen = "";
+        private string nameCheckBoxOnOpen = "";
         private MichyPrima.ManilaDotNetSDK.ManilaPanelOnOffItem showAgeOnOff;
         private MichyPrima.ManilaDotNetSDK.ManilaPanelOnOffItem showAge2OnOff;
         private MichyPrima.ManilaDotNetSDK.ManilaPanelOnOffItem showAnniversaryCountOnOff;
@@ -992,6 +994,7 @@ namespace ManilaBirthday
         #endregion Events Filter
         private void mi_CategoriesCancel_Click(object sender, System.EventArgs e)
         {
+            _categoryFilterActive = cfg.Settings["CategoryFilterActive"].boolValue;
             buildList();
             this.Menu = mm_ManilaBirthday;
         }
@@ -1556,6 +1559,7 @@ namespace ManilaBirthday
 		private void mi_CalendarEntriesCategoriesCancel_Click(object sender, System.EventArgs e)
 		{
 			this.ManilaBirthdayHeader.Text = LanguageRead("CalendarEntries", "Calendar Entries");
+            _categorySearchActive = this.mi_CalendarEntriesCategorySearch.Checked;
             buildCheckBoxList(true);
             this.Menu = mm_CalendarEntries;
             
@@ -1903,6 +1907,8 @@ namespace ManilaBirthday
             this.Menu = mm_Subject;
             this.birthdayKListControl.Clear(true);
             this.cbSubject.Clear();
+            if (sender != null)
+                subjectCheckBoxOnOpen = subjectCheckBox;
             this.ManilaBirthdayHeader.Text = LanguageRead("Subject", "Subject");
  
             #region SubjectListe 
@@ -2060,6 +2066,7 @@ namespace ManilaBirthday
 
         private void mi_SubjectCancel_Click(object sender, System.EventArgs e)
         {
+            subjectCheckBox = subjectCheckBoxOnOpen;
             mi_Settings_Click(null, null);
         }
         #endregion Subject
@@ -2118,8 +2125,10 @@ namespace ManilaBirthday
         private void removeCustomSubjectSet()
         {
             this.Controls.Remove(lb1);
+            lb1.Dispose();
             tbSubjectPattern.Visible = false;
             this.Controls.Remove(tbPatternDescription);
+            tbPatternDescription.Dispose();
         }
         private void mi_CustomSubjectOK_Click(object sender, System.EventArgs e)
         {
@@ -2182,6 +2191,7 @@ namespace ManilaBirthday
                 cfg.Settings["ReminderDaysBefore"].Value = reminder.ud_DaysBefore.Value.ToString();
                 cfg.Save(configFile);
             }
+            reminder.Dispose();
 
         }
         #endregion Reminder
@@ -2214,6 +2224,8 @@ namespace ManilaBirthday
             this.Menu = mm_Name;
             this.birthdayKListControl.Clear(true);
             this.cbName.Clear();
+            if (sender != null)
+                nameCheckBoxOnOpen = nameCheckBox;
             this.ManilaBirthdayHeader.Text = LanguageRead("Name", "Name");
 
             cb1 = new MichyPrima.ManilaDotNetSDK.ManilaPanelCheckBoxItem();
@@ -2294,6 +2306,7 @@ namespace ManilaBirthday
 
         private void mi_NameCancel_Click(object sender, System.EventArgs e)
         {
+            nameCheckBox = nameCheckBoxOnOpen;
             mi_Settings_Click(null, null);
         }
         #endregion Name
