@@ -5,7 +5,7 @@ using System.Globalization;
 using System.Windows.Forms;
 using Microsoft.WindowsMobile.PocketOutlook;
 using MichyPrima.ManilaDotNetSDK;
-using RenmeTro;
+using VAkos;
 using System.Xml;
 using System.IO;
 using System.Reflection;

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 using Microsoft.WindowsMobile.PocketOutlook;
 
-using RenmeTro;
+using VAkos;
 
 using MichyPrima.ManilaDotNetSDK;
 
@@ -196,13 +196,13 @@ namespace ManilaBirthday
 		public System.Collections.Hashtable htSelectedCategories = new System.Collections.Hashtable();
 		public System.Collections.Hashtable htSearchCategories = new System.Collections.Hashtable();
 
-		RenmeTro.Xmlconfig cfg;
+		Xmlconfig cfg;
 		Graphics g;
 		Font _mainTextFont = new Font("Helvetica Neue OTS", 9, FontStyle.Regular);
 		int _txtOffsetX = 70;
 		DateTime today = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
 
-		public BirthdayKListControl(RenmeTro.Xmlconfig cfg, Graphics g)
+		public BirthdayKListControl(Xmlconfig cfg, Graphics g)
 		{
 			BirthdayPanelItem bpi = new BirthdayPanelItem(new birthdayContact(new Contact(), false));
 			base.AddItem(bpi);

@@ -4,7 +4,7 @@ using System.Collections;
 using System.IO;
 using System.Xml;
 
-namespace RenmeTro
+namespace VAkos
 {
 	public class Xmlconfig
 	{

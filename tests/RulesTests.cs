@@ -3,7 +3,7 @@ using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
-using RenmeTro;
+using VAkos;
 using Xunit;
 
 namespace ManilaBirthday.Tests
