@@ -265,7 +265,7 @@ namespace ManilaBirthday
 			_groupheader=new ManilaPanelGroupSeparatorItem();
 			_groupheader.Text_left="";
 			_groupheader.Text_right="";
-			this.AddItem((IKListItem)_groupheader);
+			this.AddItem(_groupheader);
 		}
 
 		public void GroupHeaderText(string text)
@@ -330,7 +330,7 @@ namespace ManilaBirthday
 
 		public void AddSeperator(ManilaPanelGroupSeparatorItem seperator)
 		{
-			this.AddItem((IKListItem)seperator);
+			this.AddItem(seperator);
 		}
 
 		public void AddItem(IKListItem item)

@@ -94,9 +94,9 @@ namespace ManilaBirthday
                 if (_maintext != value)
                 {
                     _maintext = value;
-                    if (((IKListItem)this).Parent != null)
+                    if (Parent != null)
                     {
-                        ((IKListItem)this).Parent.Invalidate(this);
+                        Parent.Invalidate(this);
                     }
                 }
 
@@ -111,9 +111,9 @@ namespace ManilaBirthday
                 if (_secondarytext != value)
                 {
                     _secondarytext = value;
-                    if (((IKListItem)this).Parent != null)
+                    if (Parent != null)
                     {
-                        ((IKListItem)this).Parent.Invalidate(this);
+                        Parent.Invalidate(this);
                     }
                 }
 
@@ -128,9 +128,9 @@ namespace ManilaBirthday
                 if (_image != value)
                 {
                     _image = value;
-                    if (((IKListItem)this).Parent != null)
+                    if (Parent != null)
                     {
-                        ((IKListItem)this).Parent.Invalidate(this);
+                        Parent.Invalidate(this);
                     }
                 }
             }
@@ -168,9 +168,9 @@ namespace ManilaBirthday
                 if (_showSeparator != value)
                 {
                     _showSeparator = value;
-                    if (((IKListItem)this).Parent != null)
+                    if (Parent != null)
                     {
-                        ((IKListItem)this).Parent.Invalidate(this);
+                        Parent.Invalidate(this);
                     }
                 }
             }
@@ -187,9 +187,9 @@ namespace ManilaBirthday
                 if (_separatorColor != value)
                 {
                     _separatorColor = value;
-                    if (((IKListItem)this).Parent != null)
+                    if (Parent != null)
                     {
-                        ((IKListItem)this).Parent.Invalidate(this);
+                        Parent.Invalidate(this);
                     }
                 }
             }
@@ -206,9 +206,9 @@ namespace ManilaBirthday
                 if (_selectedColor != value)
                 {
                     _selectedColor = value;
-                    if (((IKListItem)this).Parent != null)
+                    if (Parent != null)
                     {
-                        ((IKListItem)this).Parent.Invalidate(this);
+                        Parent.Invalidate(this);
                     }
                 }
             }
