@@ -1425,8 +1425,8 @@ namespace ManilaBirthday
 
         private void mi_SaveSelection_Click(object sender, System.EventArgs e)
         {
-			Xmlconfig Seleccted_Calendar_Entries = new Xmlconfig(installPath + "SavedCalendarEntries.xml", false);
-            Seleccted_Calendar_Entries.Settings["SavedItems"].RemoveChildren();
+			Xmlconfig Selected_Calendar_Entries = new Xmlconfig(installPath + "SavedCalendarEntries.xml", false);
+            Selected_Calendar_Entries.Settings["SavedItems"].RemoveChildren();
             int count = 0;
 			Cursor.Current = Cursors.WaitCursor;
 
@@ -1434,11 +1434,11 @@ namespace ManilaBirthday
             {
                 if (item.Checked)
                 {
-                    Seleccted_Calendar_Entries.Settings["SavedItems"]["Item" + count.ToString()].Value = item.BirthdayContact.strID();
+                    Selected_Calendar_Entries.Settings["SavedItems"]["Item" + count.ToString()].Value = item.BirthdayContact.strID();
                     count++;
                 }
             }
-			Seleccted_Calendar_Entries.Save(installPath + "SavedCalendarEntries.xml");
+			Selected_Calendar_Entries.Save(installPath + "SavedCalendarEntries.xml");
 			Cursor.Current = Cursors.Default;
 			
 			ManilaMessageBoxHelper.MessageBoxShow(LanguageRead("Info", "Info"), "\r\n" + LanguageRead("SelectionSaved", "selection saved"), LanguageRead("OK", "OK"));
