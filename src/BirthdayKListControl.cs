@@ -206,7 +206,7 @@ namespace ManilaBirthday
 		{
 			BirthdayPanelItem bpi = new BirthdayPanelItem(new birthdayContact(new Contact(), false));
 			base.AddItem(bpi);
-			_picturesize=bpi.Bounds.Height * 88 / 100;
+			_picturesize=bpi.Bounds.Height * bpi.ImageSizeratio / 100;
 			base.Clear();
 
 			_items=new ArrayList();
