@@ -440,8 +440,8 @@ namespace ManilaBirthday
 				if ( !ShowRemainingDays )
 					daysRemain="";
 
-				float bytesMainText = _txtOffsetX + g.MeasureString(item.MainText + daysRemain, _mainTextFont).Width;
-				if ( bytesMainText < System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width ) {
+				float widthMainText = _txtOffsetX + g.MeasureString(item.MainText + daysRemain, _mainTextFont).Width;
+				if ( widthMainText < System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width ) {
 					if ( RemainingDaysBeforeName ) {
 						item.MainText=daysRemain + item.MainText;
 					}
